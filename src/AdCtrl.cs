@@ -1,7 +1,6 @@
 using UnityEngine;
 
 using CommonCode;
-using CompanySDKInterfaces;
 public class AdCtrl :  AdsControllerInGame
 {
     bool bEditor = false;

@@ -1,6 +1,5 @@
 using UnityEngine;
 
-using CompanySDKInterfaces;
 
 public abstract class AdsControllerInGame : MonoBehaviour
 {
