@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Runtime.CompilerServices;
+using System.Threading;
 using UnityEngine;
 using Xunit;
 
@@ -36,14 +37,24 @@ static class TestGame
         }
     }
 
-    public static string Capture(Action action)
+    /// <summary>What the action prints, waiting up to five seconds for waitFor, which other threads may print.</summary>
+    public static string Capture(Action action, string waitFor = "")
     {
         TextWriter console = Console.Out;
         StringWriter output = new StringWriter();
-        Console.SetOut(output);
+        // The synchronized writer locks itself while it writes.
+        TextWriter synchronizedOutput = TextWriter.Synchronized(output);
+        Console.SetOut(synchronizedOutput);
         try
         {
             action();
+            SpinWait.SpinUntil(() =>
+            {
+                lock (synchronizedOutput)
+                {
+                    return output.ToString().Contains(waitFor);
+                }
+            }, 5000);
         }
         finally
         {
