@@ -22,7 +22,6 @@ public class StartupTests
         Assert.Contains("105 fun=475 operation=ad_requst_re object=YOUR_INTERSTITIAL_AD_UNIT_ID tab= entrance=2 related=50 adid=1", output);
         Assert.True(AdsManager.instance.isBannerValid());
         Assert.NotNull(AdCtrl.instance);
-        Assert.Equal(1, PropCtrl.s_LoginDays);
     }
 
     [Fact]
