@@ -50,7 +50,7 @@ public class AdCtrl :  AdsControllerInGame
     }
     public override bool IsDynamicAdValid()
     {
-        return true;
+        return !IsNoAds();
     }
     public override void ShowDynamicAd(System.Action finish = null)
     {

@@ -307,6 +307,8 @@ public class CompanySDKInterfaces : MonoBehaviour
         #if UNITY_ANDROID
             AndroidJavaClass jc = new AndroidJavaClass(className);
             return jc.CallStatic<string>("getChannel");
+        #else
+            return string.Empty;
         #endif
         }
 
@@ -316,6 +318,8 @@ public class CompanySDKInterfaces : MonoBehaviour
         #if UNITY_ANDROID
             AndroidJavaClass jc = new AndroidJavaClass(className);
             return jc.CallStatic<int>("getUserType");
+        #else
+            return 0;
         #endif
         }
 

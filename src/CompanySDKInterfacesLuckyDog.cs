@@ -50,15 +50,15 @@ public class CompanySDKInterfacesLuckyDog
     {
         AndroidJavaClass jc = new AndroidJavaClass("com.evsaza.companysdk.luckydogsdk.GG0LuckyDogSDK");
         string result = jc.CallStatic<string>("GetCash");
-        // Both null and "-1" mean not initialised. Any other string must parse as a float, or
-        // Single.Parse throws.
+        // Both null and "-1" mean not initialised. Any other string must parse as a float with a
+        // decimal point, whatever the device's locale, or Single.Parse throws.
         if (result == null || result.Equals("-1"))
         {
             return -1;
         }
         else
         {
-            return Single.Parse(result);
+            return Single.Parse(result, System.Globalization.CultureInfo.InvariantCulture);
         }
     }
 

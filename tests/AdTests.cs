@@ -123,20 +123,23 @@ public class AdTests
     }
 
     [Fact]
-    public void AFailedLoadIsReportedAndTriedAgainSixSecondsLater()
+    public void AFailedLoadIsReportedAndTriedAgainSixSecondsLaterAndMeanwhileTheWinDialogStillFinishes()
     {
         TestGame.Start();
         string id = AdsHelper.ADMOB_INTERSTITIAL_ID;
         MaxSdkAndroid.NoFill = true;
+        bool finished = false;
 
         string output = TestGame.Capture(() =>
         {
             AdCtrl.instance.ShowDynamicAd();
+            AdCtrl.instance.ShowDynamicAd(() => finished = true);
             TestGame.Run(0.1f);
         });
         MaxSdkAndroid.NoFill = false;
 
         Assert.Contains($"operation=ad_requst_re object={id} tab= entrance=2 related=50 adid=-1", output);
+        Assert.True(finished);
         TestGame.Run(5.8f);
         Assert.False(AdsManager.instance.isInterstitialValid(id));
         TestGame.Run(0.2f);
@@ -189,21 +192,24 @@ public class AdTests
     }
 
     [Fact]
-    public void NoAdsAndVipTurnTheStaticAdOff()
+    public void NoAdsAndVipTurnTheStaticAndDynamicAdsOff()
     {
         TestGame.Start();
         AdCtrl ads = AdCtrl.instance;
         Assert.False(ads.IsNoAds());
         Assert.True(ads.IsStaticAdValid());
+        Assert.True(ads.IsDynamicAdValid());
         try
         {
             ads.bNoAds = true;
             Assert.True(ads.IsNoAds());
             Assert.False(ads.IsStaticAdValid());
+            Assert.False(ads.IsDynamicAdValid());
             ads.bNoAds = false;
             ads.bVip = true;
             Assert.True(ads.IsNoAds());
             Assert.False(ads.IsStaticAdValid());
+            Assert.False(ads.IsDynamicAdValid());
         }
         finally
         {

@@ -1,3 +1,4 @@
+using System.Globalization;
 using com.evsaza.companysdk.luckydogsdk;
 using com.unity3d.player;
 using UnityEngine;
@@ -34,22 +35,28 @@ public class LuckyDogTests
         int once = 0, every = 0;
         Wallet("12.5", 30, "€", "fr");
         LuckyDogSDK.Instance.SetUpdateUserStaticAction(ok => every++);
+        CultureInfo culture = CultureInfo.CurrentCulture;
+        // The wallet answers "12.5" whatever the device's locale, here one with a decimal comma.
+        CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+        float cash;
         try
         {
             LuckyDogSDK.Instance.UpdateUserInfo(ok => once += ok ? 1 : 100);
             TestGame.Run(0.1f);
             UnityPlayer.UnitySendMessage("LuckyDogSDK", "OnUpdateUserInfoFinish", "1");
             TestGame.Run(0.1f);
+            cash = LuckyDogSDK.Instance.GetCash();
         }
         finally
         {
+            CultureInfo.CurrentCulture = culture;
             LuckyDogSDK.Instance.SetUpdateUserStaticAction(null);
             Wallet("0", 0, "$", "us");
         }
 
         Assert.Equal(1, once);
         Assert.Equal(2, every);
-        Assert.Equal(12.5f, LuckyDogSDK.Instance.GetCash());
+        Assert.Equal(12.5f, cash);
         Assert.Equal(30, LuckyDogSDK.Instance.GetCoin());
         Assert.Equal("€", LuckyDogSDK.Instance.GetCurrencyFlag());
         Assert.Equal("FR", LuckyDogSDK.Instance.GetCountry());

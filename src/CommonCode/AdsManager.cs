@@ -232,6 +232,11 @@ namespace CommonCode
                 this.onAdsFinishDelegate = onAdsFinishDelegate;
                 MaxSdkAndroid.ShowInterstitial(adid);
             }
+            else
+            {
+                this.onAdsFinishDelegate = onAdsFinishDelegate;
+                this.onAdsFinish();
+            }
         }
         #endregion
 
