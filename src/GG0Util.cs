@@ -38,8 +38,7 @@ public class GG0Util
 
     public static void sendEmailWithCustomCommonInfo(string address, string subject, List<string> additionalInfos, string suggestionText, string infoText)
     {
-        string newLine = string.Empty;
-        newLine = "\n";
+        string newLine = "\n";
         string info = string.Empty;
         foreach (string additionalInfo in additionalInfos)
         {
@@ -50,8 +49,7 @@ public class GG0Util
     }
     public static void sendEmailWithCommonInfo(string address, string subject, List<string> additionalInfos)
     {
-        string newLine = string.Empty;
-        newLine = "\n";
+        string newLine = "\n";
         string info = string.Empty;
         foreach (string additionalInfo in additionalInfos)
         {
@@ -81,9 +79,7 @@ public class GG0Util
     /// <returns></returns>
     public static Vector2Int GetScreenSize()
     {
-        var temp = new Vector2Int(utilAndroidClass.CallStatic<int>("getScreenWidth"), utilAndroidClass.CallStatic<int>("getScreenHeight"));
-        
-        return temp;
+        return new Vector2Int(utilAndroidClass.CallStatic<int>("getScreenWidth"), utilAndroidClass.CallStatic<int>("getScreenHeight"));
     }
     //For admob 获取屏幕长宽
     public static Vector2Int GetScreenSizeForAdmob()

@@ -120,10 +120,9 @@ namespace CommonCode
         }
         public void initBanner(string adid)
         {
-            string appid = adid;
-            Debug.Log(TAG + "initBanner " + appid);
-            this.bannerID = appid;
-            MaxSdkAndroid.CreateBanner(appid, MaxSdkBase.BannerPosition.BottomCenter);
+            Debug.Log(TAG + "initBanner " + adid);
+            this.bannerID = adid;
+            MaxSdkAndroid.CreateBanner(adid, MaxSdkBase.BannerPosition.BottomCenter);
             
         }
         /// <param name="visiable"> 判断是否可以打开banner</param>
