@@ -72,8 +72,7 @@ public class RewardCtrl
 	/// </summary>
 	public static float GetRestGold()
 	{
-		float gg = 8 - GetMyMoneyUS();
-		return gg;
+		return 8 - GetMyMoneyUS();
 	}
 	/// <summary>
 	/// 1广告，2免费
@@ -96,11 +95,11 @@ public class RewardCtrl
 		}
 		else
 		{
-			float gg = GetRestGold();
-			float gg1 = Reward2Ratio[lv - 1, 1];
+			float restGold = GetRestGold();
+			float freeThreshold = Reward2Ratio[lv - 1, 1];
 			// 3.85 is column 1 of level 50. For example, cash 1 gives 7 - 3.85 = 3.15, so level 32
 			// (3.17) and later get type 3.
-			if (gg - 3.85f <= gg1)
+			if (restGold - 3.85f <= freeThreshold)
 			{
 				rewardType = 3;
 			}
@@ -119,8 +118,8 @@ public class RewardCtrl
 	/// </summary>
 	public static List<int> GetSplitGold(float value, int amount)
 	{
-		List<float> vs = new List<float>();
-		List<int> vs1 = new List<int>();
+		List<float> values = new List<float>();
+		List<int> types = new List<int>();
 		float every = value / amount;
 		int everyType = Type2Value.Length - 1;
 		for (int i = 0; i < Type2Value.Length; i++)
@@ -142,21 +141,21 @@ public class RewardCtrl
 				break;
 			}
 		}
-		vs.Add(Type2Value[firstType]);
-		vs1.Add(firstType);
-		string ggs = string.Empty;
-		ggs += Type2Value[firstType].ToString() + "/";
+		values.Add(Type2Value[firstType]);
+		types.Add(firstType);
+		string splitText = string.Empty;
+		splitText += Type2Value[firstType].ToString() + "/";
 		for (int i = 0; i < amount - 1; i++)
 		{
-			vs.Add(Type2Value[everyType]);
-			vs1.Add(everyType);
-			ggs += Type2Value[everyType].ToString() + "/";
+			values.Add(Type2Value[everyType]);
+			types.Add(everyType);
+			splitText += Type2Value[everyType].ToString() + "/";
 		}
 
-		Log.printc("GetGold = ", ggs);
+		Log.printc("GetGold = ", splitText);
 		Log.printc("TotalGold = ", Type2Value[firstType] + (amount - 1) * Type2Value[everyType]);
 		// These are indices into Type2Value, and their sum can fall short of value.
-		return vs1;
+		return types;
 	}
 	/// <summary>
 	/// 0美金/1欧元/2巴西/3印度
@@ -201,8 +200,7 @@ public class RewardCtrl
 			// 11750.3 with ₩ converts to 10.
 			k = GetMoneyK();
 		}
-		float r = cash / k;
-		return r;
+		return cash / k;
 	}
 
 	public static string GetMoneyFlag(string currency)
