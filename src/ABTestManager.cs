@@ -80,7 +80,6 @@ public class ABTestManager : MonoBehaviour
     }
     public static long getTimestamp()
     {
-        long milliseconds = (long)(System.DateTime.UtcNow - new System.DateTime(1970, 1, 1)).TotalMilliseconds;
-        return milliseconds;
+        return (long)(System.DateTime.UtcNow - new System.DateTime(1970, 1, 1)).TotalMilliseconds;
     }
 }

@@ -45,7 +45,6 @@ public abstract class AdsControllerInGame : MonoBehaviour
     }
     public static long GetTimestamp()
     {
-        long milliseconds = (long)(System.DateTime.UtcNow - new System.DateTime(1970, 1, 1)).TotalMilliseconds;
-        return milliseconds;
+        return (long)(System.DateTime.UtcNow - new System.DateTime(1970, 1, 1)).TotalMilliseconds;
     }
 }

@@ -78,8 +78,7 @@ public class CompanySDK : MonoBehaviour
 
     public static long getTimestamp()
     {
-        var ts = (long)System.DateTime.UtcNow.Subtract(new System.DateTime(1970, 1, 1)).TotalMilliseconds;
-        return ts;
+        return (long)System.DateTime.UtcNow.Subtract(new System.DateTime(1970, 1, 1)).TotalMilliseconds;
     }
 
     private void OnApplicationFocus(bool focusStatus)

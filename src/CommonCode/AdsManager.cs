@@ -350,8 +350,7 @@ namespace CommonCode
 
         public static long getTimestamp()
         {
-            long milliseconds = (long)(System.DateTime.UtcNow - new System.DateTime(1970, 1, 1)).TotalMilliseconds;
-            return milliseconds;
+            return (long)(System.DateTime.UtcNow - new System.DateTime(1970, 1, 1)).TotalMilliseconds;
         }
     }
 }
